@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class NotEnoughMoneyText : MonoBehaviour
+{
+	public void DisableMe()
+	{
+		gameObject.SetActive(false);
+	}
+}
