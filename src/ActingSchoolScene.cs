@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ActingSchoolScene : MonoBehaviour
+{
+	public static int actingSchoolInt; // 0 is no acting school
+}
