@@ -69,6 +69,7 @@ public class Player
 	void Load(int index)
 	{
 		GameObject.live.RemoveAll(g => !g.kept);
+		hiddenAtFirst.Clear();
 		int first = GameObject.live.Count;
 		string scene = build[index];
 		if (scene == "TitleScene")
