@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -87,8 +88,11 @@ public class DataPersistence : MonoBehaviour
         {
             BinaryFormatter bf = new BinaryFormatter();
             FileStream file = File.Open(Application.persistentDataPath + "/playerInfo.dat", FileMode.Open);
-            PlayerData data = (PlayerData)bf.Deserialize(file);
-            file.Close();
+            PlayerData data;
+            // a save that can't be read is no save to continue
+            try { data = (PlayerData)bf.Deserialize(file); }
+            catch (SerializationException) { continueButton.interactable = false; return; }
+            finally { file.Close(); }
 
             ActingSchoolScene.actingSchoolInt = data.actingSchoolInt;
 

@@ -102,7 +102,7 @@ public class HomeScene : MonoBehaviour
 
     public void BuySwimmingPoolButton()
     {
-        if (MainScene.money > 10000f)
+        if (MainScene.money >= 10000f)
         {
             swimmingPoolButton.interactable = false;
             swimmingPoolBought = true;
@@ -126,7 +126,7 @@ public class HomeScene : MonoBehaviour
     }
     public void BuyCarButton()
     {
-        if (MainScene.money > 100000f)
+        if (MainScene.money >= 100000f)
         {
             carButton.interactable = false;
             carBought = true;
@@ -146,7 +146,7 @@ public class HomeScene : MonoBehaviour
 
     public void BuyHelicopterButton()
     {
-        if (MainScene.money > 250000f)
+        if (MainScene.money >= 250000f)
         {
             helicopterButton.interactable = false;
             helicopterBought = true;
@@ -165,7 +165,7 @@ public class HomeScene : MonoBehaviour
 
     public void BuyJetPlaneButton()
     {
-        if (MainScene.money > 1000000f)
+        if (MainScene.money >= 1000000f)
         {
             jetPlaneButton.interactable = false;
             jetPlaneBought = true;

@@ -70,7 +70,7 @@ public class StudioScene : MonoBehaviour
 	// the following button is onclick
 	public void BuildStudioButton()
 	{
-		if (MainScene.money > prices[studioInt] && studioInt < 6)
+		if (MainScene.money >= prices[studioInt] && studioInt < 6)
 		{
 			MainScene.money -= prices[studioInt];
 			studioInt += 1;
