@@ -40,7 +40,7 @@ public class MakeMovieScene : MonoBehaviour
 		"Sin Town", "Eleven Monkeys", "Groundhog Gay", "The Sperminator"
 	};
 	private int randomInt;
-	public static int storyOfInt = 1;
+	public static int untitledMovieInt = 1;
 
 	// posters
 	public Button moviePosterLeftButton;
@@ -60,7 +60,7 @@ public class MakeMovieScene : MonoBehaviour
 		randomInt = UnityEngine.Random.Range(0, movieNameList.Count); // generate random int
 
 		if (movieNameList.Count != 0) { movieName = movieNameList[randomInt]; }
-		else if (storyOfInt != 1) { movieName = "Untitled Movie " + storyOfInt; }
+		else if (untitledMovieInt != 1) { movieName = "Untitled Movie " + untitledMovieInt; }
 		else { movieName = "Untitled Movie"; }
 
 		actorsText.text = string.Empty + actorsInt;
@@ -122,7 +122,7 @@ public class MakeMovieScene : MonoBehaviour
 			movieName = movieNameText.text;
 			MainScene.money -= totalCosts;
 			if (movieNameList.Count > 0) { movieNameList.RemoveAt(randomInt); }
-			else { storyOfInt++; }
+			else { untitledMovieInt++; }
 			SceneManager.LoadScene("AuditionScene");
 		}
 		else
